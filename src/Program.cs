@@ -33,7 +33,7 @@ namespace Viewer.InstallerBootstrapper {
             if (sender is Form form && !form.RecreatingHandle) {
                 form.HandleDestroyed -= OnFormDestroy;
                 // This exits the message loop, which lets Application.Run in Main return.
-                this.OnMainFormClosed(sender, e);
+                this.ExitThread();
             }
         }
 
