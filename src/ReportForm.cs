@@ -20,9 +20,12 @@ namespace Viewer.InstallerBootstrapper {
         private void ReportForm_Load(object sender, EventArgs e) {
             RunChecks();
             // Program's context ends the run only once the message loop has started, so the silent
-            // install is posted to that loop rather than done here.
+            // run, doing what the Install button allows, is posted to that loop rather than done here.
             if (IsSilentMode)
-                BeginInvoke(new Action(() => { Install(); Close(); }));
+                BeginInvoke(new Action(() => {
+                    if (installButton.Enabled) Install();
+                    Close();
+                }));
         }
 
         private void RunChecks() {

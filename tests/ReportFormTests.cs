@@ -112,5 +112,15 @@ namespace Viewer.InstallerBootstrapper.Tests {
 
             Assert.Equal(new[] { @"installed Install\ADViewer.msi quiet=yes" }, Host.InstallLog());
         }
+
+        [Fact]
+        public void SilentRunOnABlockedSetupEndsWithoutFixingOrInstalling() {
+            Host.Prepare(offlineInstaller: Host.StandInOfflineInstaller, windowsVersion: "6.3.9600");
+            RunSetup(true);
+
+            using (var key = Registry.LocalMachine.OpenSubKey(Host.WebViewKey))
+                Assert.Null(key);
+            Assert.False(File.Exists("msiexec.log"));
+        }
     }
 }
