@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Win32;
-using Environment = System.Environment;
 
 namespace Viewer.InstallerBootstrapper.Checks {
     public class ProcessorCheck : IInstallationCheck {
