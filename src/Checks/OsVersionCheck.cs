@@ -29,7 +29,7 @@ namespace Viewer.InstallerBootstrapper.Checks {
 
             } else if(_osVersion.BuildNumber< MinBuildVersion) {
                 Message = "Unsupported Operating System\n" +
-                          $"Windows 10 must be release 1607 or newer";
+                          "Windows 10 must be release 1607 or newer";
 
                 Status = CheckStatus.Fail;
 
