@@ -61,7 +61,7 @@ namespace Viewer.InstallerBootstrapper.Interop {
     /// <summary>
     /// RtlGetVersion reports the real OS version whatever the application manifest says.
     /// </summary>
-    internal abstract class NtDllInterop {
+    internal static class NtDllInterop {
         [DllImport("ntdll.dll", CharSet = CharSet.Unicode, SetLastError = true)]
         [SecurityCritical]
         private static extern NtStatus RtlGetVersion(ref Osversioninfoex versionInfo);
