@@ -29,20 +29,20 @@ namespace Viewer.InstallerBootstrapper.Checks {
 
             // The "runas" verb asks for elevation through the shell, so a declined prompt throws
             // Win32Exception.
-            using (var result = Process.Start(new ProcessStartInfo {
+            using (var installer = Process.Start(new ProcessStartInfo {
                 FileName = InstallerFile,
                 Verb = "runas"
             })) {
 
                 // Process.Start returns null when no new process was started.
-                if (result == null)
+                if (installer == null)
                     return false;
 
                 // Blocks the calling thread until the installer exits, and only exit code 0 counts as
                 // success.
-                result.WaitForExit();
+                installer.WaitForExit();
 
-                return result.ExitCode == 0;
+                return installer.ExitCode == 0;
             }
         }
     }
